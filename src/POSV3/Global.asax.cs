@@ -1,0 +1,8 @@
+namespace ASP
+{
+    using System.Web;
+
+    public class GlobalParam : HttpApplication
+    {
+    }
+}

@@ -1,0 +1,21 @@
+namespace POSMySQL.POSControl
+{
+    using System.Text;
+    using System.Web;
+
+    public class Utils
+    {
+        public void exportToExcel(string html, string fileName)
+        {
+            HttpResponse response = HttpContext.Current.Response;
+            response.Clear();
+            response.ContentType = "application/vnd.ms-excel";
+            response.ContentEncoding = Encoding.UTF8;
+            response.Charset = "utf-8";
+            response.AddHeader("Content-Disposition", "attachment; filename=" + fileName);
+            response.BinaryWrite(Encoding.UTF8.GetPreamble());
+            response.Write(html);
+            response.End();
+        }
+    }
+}
