@@ -1,6 +1,7 @@
 namespace ClsUtils
 {
     using MySql.Data.MySqlClient;
+    using System;
     using System.Data;
     using System.Web.Configuration;
 
@@ -10,7 +11,7 @@ namespace ClsUtils
         {
             MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder();
             builder.Server = WebConfigurationManager.AppSettings["DBHost"];
-            builder.Port = System.Convert.ToUInt32(WebConfigurationManager.AppSettings["DBPort"]);
+            builder.Port = Convert.ToUInt32(WebConfigurationManager.AppSettings["DBPort"]);
             builder.Database = WebConfigurationManager.AppSettings["DBServer"];
             builder.UserID = WebConfigurationManager.AppSettings["DBUser"];
             builder.Password = WebConfigurationManager.AppSettings["DBPassword"];
