@@ -309,7 +309,7 @@ namespace POSMySQL
             if (this.DdlMaterial.SelectedItem.Value != "-1")
             {
                 string productDeptList = this.foundProductIDByCategoryID(this.DdlMaterial.SelectedItem.Value);
-                sql = sql + "\r\n AND d.ProductID in(" + productDeptList + ")";
+                sql = sql + "\r\n AND d.ProductID in(" + (productDeptList == "" ? "NULL" : productDeptList) + ")";
             }
             if (this.DdlProductlevel.SelectedItem.Value != "-1")
             {

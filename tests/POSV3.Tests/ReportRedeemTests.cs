@@ -59,7 +59,7 @@ public class ReportRedeemTests
         Assert.Contains("เลือกหมวด :", page);
         Assert.Contains("populatedropdown('day1', 'month1', 'year1', '2')", page);
         var departments = Regex.Match(page, "<select name=\"DdlMaterial\".*?</select>", RegexOptions.Singleline).Value;
-        Assert.Equal(new[] { "-1", "1", "2" }, Regex.Matches(departments, "value=\"([^\"]*)\"").Select(m => m.Groups[1].Value));
+        Assert.Equal(new[] { "-1", "1", "2", "4" }, Regex.Matches(departments, "value=\"([^\"]*)\"").Select(m => m.Groups[1].Value));
         var shops = Regex.Match(page, "<select name=\"DdlProductlevel\".*?</select>", RegexOptions.Singleline).Value;
         Assert.Equal(new[] { "-1", "1", "2" }, Regex.Matches(shops, "value=\"([^\"]*)\"").Select(m => m.Groups[1].Value));
     }
@@ -102,6 +102,14 @@ public class ReportRedeemTests
         Assert.Contains(rows, r => r.Contains("|North Shop|2-Apr-26|M001|สมชาย ใจดี|20|P200|Chips|4|-|"));
         Assert.DoesNotContain(rows, r => r.Contains("Coffee"));
         Assert.Contains(rows, r => r.Contains("|ยอดรวมทั้งสิ้น|4|0.00|"));
+
+        var empty = await CreateReport("rd3", new()
+        {
+            ["day3"] = "6", ["month3"] = "3", ["year3"] = "2026",
+            ["day4"] = "30", ["month4"] = "4", ["year4"] = "2026",
+            ["DdlMaterial"] = "4",
+        });
+        Assert.Contains("<span id=\"lbTable\"><table class='text' cellspacing='0' align='Left' border='1' style='border-collapse:collapse;'><tbody></tbody></table></span>", empty);
     }
 
     [Fact]
