@@ -76,190 +76,187 @@ namespace POSMySQL
 
         private string createRedeemReport(DataTable rs, DataTable rsCat)
         {
-            string str = "";
-            int num = Convert.ToInt32(this.Session["LangID"]);
+            string html = "";
+            int langID = Convert.ToInt32(this.Session["LangID"]);
             try
             {
-                string str2 = "";
-                string str3 = "";
-                string str4 = "No data.";
+                string reportTitle = "";
+                string groupName = "";
+                string noDataText = "No data.";
                 string filterExpression = "";
-                string sql = "";
-                string str7 = "";
-                decimal num2 = 0M;
-                decimal num3 = 0M;
-                decimal num4 = 0M;
-                decimal num5 = 0M;
-                int num6 = 0;
-                DataRow[] dataRowArray = null;
-                DataTable table = new DataTable();
-                sql = "SELECT CASE WHEN EXISTS((SELECT * FROM information_schema.tables WHERE table_schema = '" + WebConfigurationManager.AppSettings["DBServer"].ToString() + "' AND table_name = 'CostTableProductTmp')) THEN 1 ELSE 0 END AS chkTableCost";
-                table = this.objDB.List(sql, this.objConn);
-                str = str + "<table class='text' cellspacing='0' align='Left' border='1' style='border-collapse:collapse;'>";
-                str = str + "<tbody>";
+                string productIDList = "";
+                decimal groupAmount = 0M;
+                decimal groupCost = 0M;
+                decimal totalAmount = 0M;
+                decimal totalCost = 0M;
+                int groupCount = 0;
+                DataRow[] groupRows = null;
+                string sql = "SELECT CASE WHEN EXISTS((SELECT * FROM information_schema.tables WHERE table_schema = '" + WebConfigurationManager.AppSettings["DBServer"].ToString() + "' AND table_name = 'CostTableProductTmp')) THEN 1 ELSE 0 END AS chkTableCost";
+                DataTable costTableCheck = this.objDB.List(sql, this.objConn);
+                html = html + "<table class='text' cellspacing='0' align='Left' border='1' style='border-collapse:collapse;'>";
+                html = html + "<tbody>";
                 for (int i = 0; i < rsCat.Rows.Count; i++)
                 {
-                    str7 = "";
-                    str2 = "";
-                    str7 = this.foundProductIDByCategoryID(rsCat.Rows[i]["ProductGroupID"].ToString());
-                    if (str7 != "")
+                    reportTitle = "";
+                    productIDList = this.foundProductIDByCategoryID(rsCat.Rows[i]["ProductGroupID"].ToString());
+                    if (productIDList != "")
                     {
-                        filterExpression = "ProductID in(" + str7 + ")";
-                        dataRowArray = rs.Select(filterExpression);
-                        if (dataRowArray.GetUpperBound(0) >= 0)
+                        filterExpression = "ProductID in(" + productIDList + ")";
+                        groupRows = rs.Select(filterExpression);
+                        if (groupRows.GetUpperBound(0) >= 0)
                         {
-                            num6++;
-                            if (num6 == 1)
+                            groupCount++;
+                            if (groupCount == 1)
                             {
-                                if (num == 2)
+                                if (langID == 2)
                                 {
-                                    str2 = "รายงานยอด Redeem";
+                                    reportTitle = "รายงานยอด Redeem";
                                 }
                                 else
                                 {
-                                    str2 = "Redeem Summary Report";
+                                    reportTitle = "Redeem Summary Report";
                                 }
                             }
-                            str3 = HttpUtility.HtmlEncode(rsCat.Rows[i]["ProductGroupName"].ToString());
+                            groupName = HttpUtility.HtmlEncode(rsCat.Rows[i]["ProductGroupName"].ToString());
                             if (rs.Rows.Count == 0)
                             {
-                                str3 = "";
+                                groupName = "";
                             }
-                            str = str + "<tr>";
-                            str = str + "<th colspan='5' align='left' >" + str2 + "</th>";
-                            str = str + "<th colspan='2' align='left' style='background-color:" + this.summaryColor + ";font-weight:bold;height: 40px;'>" + str3 + "</th>";
-                            str = str + "<th colspan='2' align='left' >&nbsp;</th>";
-                            str = str + "</tr>";
-                            str = str + "<tr class='smallTdHeader' style='min-width:980px;color:White;background-color:" + this.columnHeaderColor + ";font-weight:bold;height: 40px;'>";
-                            if (num == 2)
+                            html = html + "<tr>";
+                            html = html + "<th colspan='5' align='left' >" + reportTitle + "</th>";
+                            html = html + "<th colspan='2' align='left' style='background-color:" + this.summaryColor + ";font-weight:bold;height: 40px;'>" + groupName + "</th>";
+                            html = html + "<th colspan='2' align='left' >&nbsp;</th>";
+                            html = html + "</tr>";
+                            html = html + "<tr class='smallTdHeader' style='min-width:980px;color:White;background-color:" + this.columnHeaderColor + ";font-weight:bold;height: 40px;'>";
+                            if (langID == 2)
                             {
-                                str = str + "<th align='center' style='min-width:150px;'>สาขา</th>";
-                                str = str + "<th align='center' style='min-width:80px;'>วัน เดือน ปี</th>";
-                                str = str + "<th align='center' style='min-width:100px;'>เลขที่สมาชิก</th>";
-                                str = str + "<th align='center' style='min-width:150px;'>ชื่อสมาชิก</th>";
-                                str = str + "<th align='center' style='min-width:60px;'>แต้ม Redeem</th>";
-                                str = str + "<th align='center' style='min-width:100px;'>รหัสสินค้า</th>";
-                                str = str + "<th align='center' style='min-width:150px;'>ประเภทสินค้า</th>";
-                                str = str + "<th align='center' style='min-width:60px;'>ปริมาณ</th>";
-                                str = str + "<th align='center' style='min-width:150px;'>ต้นทุน</th>";
+                                html = html + "<th align='center' style='min-width:150px;'>สาขา</th>";
+                                html = html + "<th align='center' style='min-width:80px;'>วัน เดือน ปี</th>";
+                                html = html + "<th align='center' style='min-width:100px;'>เลขที่สมาชิก</th>";
+                                html = html + "<th align='center' style='min-width:150px;'>ชื่อสมาชิก</th>";
+                                html = html + "<th align='center' style='min-width:60px;'>แต้ม Redeem</th>";
+                                html = html + "<th align='center' style='min-width:100px;'>รหัสสินค้า</th>";
+                                html = html + "<th align='center' style='min-width:150px;'>ประเภทสินค้า</th>";
+                                html = html + "<th align='center' style='min-width:60px;'>ปริมาณ</th>";
+                                html = html + "<th align='center' style='min-width:150px;'>ต้นทุน</th>";
                             }
                             else
                             {
-                                str = str + "<th align='center' style='min-width:150px;'>Shop</th>";
-                                str = str + "<th align='center' style='min-width:80px;'>Date</th>";
-                                str = str + "<th align='center' style='min-width:100px;'>Member Code</th>";
-                                str = str + "<th align='center' style='min-width:150px;'>Member Name</th>";
-                                str = str + "<th align='center' style='min-width:60px;'>Redeem Point</th>";
-                                str = str + "<th align='center' style='min-width:100px;'>Product Code</th>";
-                                str = str + "<th align='center' style='min-width:150px;'>Product Type</th>";
-                                str = str + "<th align='center' style='min-width:60px;'>QTY</th>";
-                                str = str + "<th align='center' style='min-width:150px;'>Cost</th>";
+                                html = html + "<th align='center' style='min-width:150px;'>Shop</th>";
+                                html = html + "<th align='center' style='min-width:80px;'>Date</th>";
+                                html = html + "<th align='center' style='min-width:100px;'>Member Code</th>";
+                                html = html + "<th align='center' style='min-width:150px;'>Member Name</th>";
+                                html = html + "<th align='center' style='min-width:60px;'>Redeem Point</th>";
+                                html = html + "<th align='center' style='min-width:100px;'>Product Code</th>";
+                                html = html + "<th align='center' style='min-width:150px;'>Product Type</th>";
+                                html = html + "<th align='center' style='min-width:60px;'>QTY</th>";
+                                html = html + "<th align='center' style='min-width:150px;'>Cost</th>";
                             }
-                            str = str + "</tr>";
+                            html = html + "</tr>";
                             if (rs.Rows.Count == 0)
                             {
-                                str = str + "<tr style='min-width:980px;height: 23px;'>";
-                                str = str + "<td colspan='9' align='center'>" + str4 + "</td>";
-                                str = str + "</tr>";
+                                html = html + "<tr style='min-width:980px;height: 23px;'>";
+                                html = html + "<td colspan='9' align='center'>" + noDataText + "</td>";
+                                html = html + "</tr>";
                                 break;
                             }
-                            num2 = 0M;
-                            num3 = 0M;
-                            if (dataRowArray.GetUpperBound(0) >= 0)
+                            groupAmount = 0M;
+                            groupCost = 0M;
+                            if (groupRows.GetUpperBound(0) >= 0)
                             {
-                                for (int j = 0; j < dataRowArray.Length; j++)
+                                for (int j = 0; j < groupRows.Length; j++)
                                 {
-                                    if (dataRowArray[j]["Amount"].ToString() != "")
+                                    if (groupRows[j]["Amount"].ToString() != "")
                                     {
-                                        num2 += Convert.ToDecimal(dataRowArray[j]["Amount"]);
-                                        num4 += Convert.ToDecimal(dataRowArray[j]["Amount"]);
+                                        groupAmount += Convert.ToDecimal(groupRows[j]["Amount"]);
+                                        totalAmount += Convert.ToDecimal(groupRows[j]["Amount"]);
                                     }
-                                    if (!this.rd3.Checked && (table.Rows[0]["chkTableCost"].ToString() != "0"))
+                                    if (!this.rd3.Checked && (costTableCheck.Rows[0]["chkTableCost"].ToString() != "0"))
                                     {
-                                        if (dataRowArray[j]["TotalCostProduct"].ToString() != "")
+                                        if (groupRows[j]["TotalCostProduct"].ToString() != "")
                                         {
-                                            num3 += Convert.ToDecimal(dataRowArray[j]["TotalCostProduct"]);
-                                            num5 += Convert.ToDecimal(dataRowArray[j]["TotalCostProduct"]);
+                                            groupCost += Convert.ToDecimal(groupRows[j]["TotalCostProduct"]);
+                                            totalCost += Convert.ToDecimal(groupRows[j]["TotalCostProduct"]);
                                         }
                                     }
-                                    str = str + "<tr style='min-width:980px;height: 23px;'>";
-                                    str = str + "<td align='left'>" + HttpUtility.HtmlEncode(dataRowArray[j]["ProductLevelName"].ToString()) + "</td>";
-                                    str = str + "<td align='left'>" + Convert.ToDateTime(dataRowArray[j]["RedeemDate"]).ToString("d-MMM-yy", CultureInfo.InvariantCulture) + "</td>";
-                                    str = str + "<td align='left'>" + HttpUtility.HtmlEncode(dataRowArray[j]["MemberCode"].ToString()) + "</td>";
-                                    str = str + "<td align='left'>" + HttpUtility.HtmlEncode(dataRowArray[j]["MemberName"].ToString()) + "</td>";
-                                    str = str + "<td align='right'>" + string.Format("{0:0}", Convert.ToDecimal(dataRowArray[j]["TotalPoint"])) + "</td>";
-                                    str = str + "<td align='left'>" + HttpUtility.HtmlEncode(dataRowArray[j]["ProductCode"].ToString()) + "</td>";
-                                    str = str + "<td align='left'>" + HttpUtility.HtmlEncode(dataRowArray[j]["ProductName"].ToString()) + "</td>";
-                                    if (dataRowArray[j]["Amount"].ToString() != "")
+                                    html = html + "<tr style='min-width:980px;height: 23px;'>";
+                                    html = html + "<td align='left'>" + HttpUtility.HtmlEncode(groupRows[j]["ProductLevelName"].ToString()) + "</td>";
+                                    html = html + "<td align='left'>" + Convert.ToDateTime(groupRows[j]["RedeemDate"]).ToString("d-MMM-yy", CultureInfo.InvariantCulture) + "</td>";
+                                    html = html + "<td align='left'>" + HttpUtility.HtmlEncode(groupRows[j]["MemberCode"].ToString()) + "</td>";
+                                    html = html + "<td align='left'>" + HttpUtility.HtmlEncode(groupRows[j]["MemberName"].ToString()) + "</td>";
+                                    html = html + "<td align='right'>" + string.Format("{0:0}", Convert.ToDecimal(groupRows[j]["TotalPoint"])) + "</td>";
+                                    html = html + "<td align='left'>" + HttpUtility.HtmlEncode(groupRows[j]["ProductCode"].ToString()) + "</td>";
+                                    html = html + "<td align='left'>" + HttpUtility.HtmlEncode(groupRows[j]["ProductName"].ToString()) + "</td>";
+                                    if (groupRows[j]["Amount"].ToString() != "")
                                     {
-                                        str = str + "<td align='right'>" + string.Format("{0:0}", Convert.ToDecimal(dataRowArray[j]["Amount"])) + "</td>";
+                                        html = html + "<td align='right'>" + string.Format("{0:0}", Convert.ToDecimal(groupRows[j]["Amount"])) + "</td>";
                                     }
                                     else
                                     {
-                                        str = str + "<td align='right'>0</td>";
+                                        html = html + "<td align='right'>0</td>";
                                     }
-                                    if (!this.rd3.Checked && (table.Rows[0]["chkTableCost"].ToString() != "0"))
+                                    if (!this.rd3.Checked && (costTableCheck.Rows[0]["chkTableCost"].ToString() != "0"))
                                     {
-                                        if (dataRowArray[j]["TotalCostProduct"].ToString() != "")
+                                        if (groupRows[j]["TotalCostProduct"].ToString() != "")
                                         {
-                                            str = str + "<td align='right'>" + string.Format("{0:#,##0.00}", Convert.ToDecimal(dataRowArray[j]["TotalCostProduct"])) + "</td>";
+                                            html = html + "<td align='right'>" + string.Format("{0:#,##0.00}", Convert.ToDecimal(groupRows[j]["TotalCostProduct"])) + "</td>";
                                         }
                                         else
                                         {
-                                            str = str + "<td align='right'>0.00</td>";
+                                            html = html + "<td align='right'>0.00</td>";
                                         }
                                     }
                                     else
                                     {
-                                        str = str + "<td align='center'>-</td>";
+                                        html = html + "<td align='center'>-</td>";
                                     }
-                                    str = str + "</tr>";
+                                    html = html + "</tr>";
                                 }
-                                str = str + "<tr style='min-width:980px;height: 23px;background-color:" + this.summaryColor + ";font-weight:bold;'>";
-                                if (num == 2)
+                                html = html + "<tr style='min-width:980px;height: 23px;background-color:" + this.summaryColor + ";font-weight:bold;'>";
+                                if (langID == 2)
                                 {
-                                    str = str + "<td align='right' colspan='7'>ยอดรวม</td>";
+                                    html = html + "<td align='right' colspan='7'>ยอดรวม</td>";
                                 }
                                 else
                                 {
-                                    str = str + "<td align='right' colspan='7'>Summary</td>";
+                                    html = html + "<td align='right' colspan='7'>Summary</td>";
                                 }
-                                str = str + "<td align='right'>" + string.Format("{0:#,##0}", num2) + "</td>";
-                                str = str + "<td align='right'>" + string.Format("{0:#,##0.00}", num3) + "</td>";
-                                str = str + "</tr>";
+                                html = html + "<td align='right'>" + string.Format("{0:#,##0}", groupAmount) + "</td>";
+                                html = html + "<td align='right'>" + string.Format("{0:#,##0.00}", groupCost) + "</td>";
+                                html = html + "</tr>";
                             }
                             else
                             {
-                                str = str + "<tr style='min-width:980px;height: 23px;'>";
-                                str = str + "<td colspan='9' align='center'>" + str4 + "</td>";
-                                str = str + "</tr>";
+                                html = html + "<tr style='min-width:980px;height: 23px;'>";
+                                html = html + "<td colspan='9' align='center'>" + noDataText + "</td>";
+                                html = html + "</tr>";
                             }
                         }
                     }
                 }
                 if (rs.Rows.Count != 0)
                 {
-                    str = str + "<tr style='min-width:980px;height: 23px;background-color:" + this.summaryColor + ";font-weight:bold;'>";
-                    if (num == 2)
+                    html = html + "<tr style='min-width:980px;height: 23px;background-color:" + this.summaryColor + ";font-weight:bold;'>";
+                    if (langID == 2)
                     {
-                        str = str + "<td align='right' colspan='7'>ยอดรวมทั้งสิ้น</td>";
+                        html = html + "<td align='right' colspan='7'>ยอดรวมทั้งสิ้น</td>";
                     }
                     else
                     {
-                        str = str + "<td align='right' colspan='7'>Summary Total</td>";
+                        html = html + "<td align='right' colspan='7'>Summary Total</td>";
                     }
-                    str = str + "<td align='right'>" + string.Format("{0:#,##0}", num4) + "</td>";
-                    str = str + "<td align='right'>" + string.Format("{0:#,##0.00}", num5) + "</td>";
-                    str = str + "</tr>";
+                    html = html + "<td align='right'>" + string.Format("{0:#,##0}", totalAmount) + "</td>";
+                    html = html + "<td align='right'>" + string.Format("{0:#,##0.00}", totalCost) + "</td>";
+                    html = html + "</tr>";
                 }
-                str = str + "</tbody>";
-                str = str + "</table>";
+                html = html + "</tbody>";
+                html = html + "</table>";
             }
             catch (Exception exception)
             {
                 this.lbTable.Text = exception.Message;
             }
-            return str;
+            return html;
         }
 
         protected void expotExcel_Click(object sender, EventArgs e)
