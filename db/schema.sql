@@ -9,8 +9,7 @@ CREATE TABLE IF NOT EXISTS productgroup (
 
 CREATE TABLE IF NOT EXISTS productdept (
     ProductDeptID INT NOT NULL PRIMARY KEY,
-    ProductGroupID INT NOT NULL,
-    ProductDeptCode VARCHAR(50) NOT NULL
+    ProductGroupID INT NOT NULL
 );
 
 CREATE TABLE IF NOT EXISTS products (

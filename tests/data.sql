@@ -2,7 +2,7 @@
 CREATE TABLE CostTableProductTmp (ProductID INT NOT NULL PRIMARY KEY, TotalProductCost DECIMAL(18,4) NOT NULL);
 
 INSERT INTO productgroup VALUES (1, 'เครื่องดื่ม', 0), (2, 'Snacks', 0), (3, 'Old Group', 1), (4, 'Empty Group', 0);
-INSERT INTO productdept VALUES (10, 1, 'D10'), (20, 2, 'D20'), (30, 3, 'D30');
+INSERT INTO productdept VALUES (10, 1), (20, 2), (30, 3);
 INSERT INTO products VALUES (100, 10, 'P100', 'Coffee'), (101, 10, 'P101', 'Tea'), (200, 20, 'P200', 'Chips'), (300, 30, 'P300', 'Old Item');
 INSERT INTO productlevel VALUES (1, 'Central Shop', 1, 0, 0), (2, 'North Shop', 1, 0, 0), (3, 'Head Office', 1, 1, 0),
     (4, 'Closed Shop', 1, 0, 1), (5, 'Warehouse', 0, 0, 0);

@@ -265,16 +265,13 @@ namespace POSMySQL
             this.util.exportToExcel(costProductData, "Redeem_Report_" + string.Format("{0:ddMMyy_hhmmss}", DateTime.Now) + ".xls");
         }
 
-        private DataTable getDataReport(string periodType, string StartDate, string Enddate)
+        private DataTable getDataReport(string periodType, string StartDate, string EndDate)
         {
-            new DataTable();
-            DataTable table = new DataTable();
-            string sql = "";
-            sql = "SELECT CASE WHEN EXISTS((SELECT * FROM information_schema.tables WHERE table_schema = '" + WebConfigurationManager.AppSettings["DBServer"].ToString() + "' AND table_name = 'CostTableProductTmp')) THEN 1 ELSE 0 END AS chkTableCost";
-            table = this.objDB.List(sql, this.objConn);
+            string sql = "SELECT CASE WHEN EXISTS((SELECT * FROM information_schema.tables WHERE table_schema = '" + WebConfigurationManager.AppSettings["DBServer"].ToString() + "' AND table_name = 'CostTableProductTmp')) THEN 1 ELSE 0 END AS chkTableCost";
+            DataTable costTableCheck = this.objDB.List(sql, this.objConn);
             sql = "SELECT t.TransactionID,t.ComputerID,t.RedeemDate,t.ShopID,s.ProductLevelName,t.MemberID,m.MemberCode,CONCAT(CONCAT(m.MemberFirstName,' '),m.MemberLastName) MemberName";
             sql = sql + "\r\n ,d.TransactionID,d.ComputerID,d.ProductID,p.ProductCode,p.ProductName,SUM(d.Amount) AS Amount,d.PointPerUnit,SUM(d.TotalPoint) AS TotalPoint";
-            if (!this.rd3.Checked && (table.Rows[0]["chkTableCost"].ToString() != "0"))
+            if (!this.rd3.Checked && (costTableCheck.Rows[0]["chkTableCost"].ToString() != "0"))
             {
                 sql = sql + "\r\n ,(SUM(d.Amount)*c.TotalProductCost ) TotalCostProduct";
             }
@@ -283,7 +280,7 @@ namespace POSMySQL
             sql = sql + "\r\n JOIN productlevel AS s ON(t.ShopID = s.ProductLevelID)";
             sql = sql + "\r\n JOIN members AS m ON(t.MemberID = m.MemberID)";
             sql = sql + "\r\n JOIN products AS p ON(d.ProductID=p.ProductID)";
-            if (!this.rd3.Checked && (table.Rows[0]["chkTableCost"].ToString() != "0"))
+            if (!this.rd3.Checked && (costTableCheck.Rows[0]["chkTableCost"].ToString() != "0"))
             {
                 sql = sql + "\r\n JOIN CostTableProductTmp c on d.ProductID = c.ProductID";
             }
@@ -296,12 +293,12 @@ namespace POSMySQL
             else if (periodType == "month")
             {
                 sql = sql + "\r\n AND t.RedeemDate >= '" + StartDate + "'";
-                sql = sql + "\r\n AND t.RedeemDate <= '" + Enddate + "'";
+                sql = sql + "\r\n AND t.RedeemDate <= '" + EndDate + "'";
             }
             else if (periodType == "period")
             {
                 sql = sql + "\r\n AND t.RedeemDate >= '" + StartDate + "'";
-                sql = sql + "\r\n AND t.RedeemDate <= '" + Enddate + "'";
+                sql = sql + "\r\n AND t.RedeemDate <= '" + EndDate + "'";
             }
             if (this.DdlMaterial.SelectedItem.Value != "-1")
             {
@@ -319,36 +316,36 @@ namespace POSMySQL
 
         protected string getCostProductData()
         {
-            string str = "";
-            int num = Convert.ToInt32(this.Session["LangID"]);
+            string html = "";
+            int langID = Convert.ToInt32(this.Session["LangID"]);
             try
             {
                 string condition = "date";
-                string str3 = "";
-                string str4 = "";
-                string str5 = "";
+                string startDate = "";
+                string endDate = "";
+                string groupFilter = "";
                 if (this.rd1.Checked)
                 {
-                    str3 = ((Convert.ToInt16(this.Request.Form["year1"]).ToString() + '-') + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["month1"]))) + '-' + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["day1"]));
+                    startDate = Convert.ToInt16(this.Request.Form["year1"]).ToString() + '-' + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["month1"])) + '-' + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["day1"]));
                     condition = "date";
                     this.selMonth = Convert.ToInt16(this.Request.Form["month1"]);
                     this.selYear = Convert.ToInt16(this.Request.Form["year1"]);
                 }
                 else if (this.rd2.Checked)
                 {
-                    str3 = ((Convert.ToInt16(this.Request.Form["year2"]).ToString() + '-') + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["month2"]))) + "-01";
-                    str4 = ((Convert.ToInt16(this.Request.Form["year2"]).ToString() + '-') + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["month2"]))) + '-' + string.Format("{0:00}", DateTime.DaysInMonth(Convert.ToInt16(this.Request.Form["year2"]), Convert.ToInt16(this.Request.Form["month2"])));
+                    startDate = Convert.ToInt16(this.Request.Form["year2"]).ToString() + '-' + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["month2"])) + "-01";
+                    endDate = Convert.ToInt16(this.Request.Form["year2"]).ToString() + '-' + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["month2"])) + '-' + string.Format("{0:00}", DateTime.DaysInMonth(Convert.ToInt16(this.Request.Form["year2"]), Convert.ToInt16(this.Request.Form["month2"])));
                     condition = "month";
                     this.selMonth = Convert.ToInt16(this.Request.Form["month2"]);
                     this.selYear = Convert.ToInt16(this.Request.Form["year2"]);
                 }
                 else if (this.rd3.Checked)
                 {
-                    str3 = ((Convert.ToInt16(this.Request.Form["year3"]).ToString() + '-') + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["month3"]))) + '-' + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["day3"]));
-                    str4 = ((Convert.ToInt16(this.Request.Form["year4"]).ToString() + '-') + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["month4"]))) + '-' + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["day4"]));
+                    startDate = Convert.ToInt16(this.Request.Form["year3"]).ToString() + '-' + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["month3"])) + '-' + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["day3"]));
+                    endDate = Convert.ToInt16(this.Request.Form["year4"]).ToString() + '-' + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["month4"])) + '-' + string.Format("{0:00}", Convert.ToInt16(this.Request.Form["day4"]));
                     condition = "period";
                 }
-                else if (num == 2)
+                else if (langID == 2)
                 {
                     ScriptManager.RegisterStartupScript(this, base.GetType(), "script_ref_name", "alert('กรุณาเลือกวันที่ ที่ต้องการดู')", true);
                 }
@@ -356,56 +353,51 @@ namespace POSMySQL
                 {
                     ScriptManager.RegisterStartupScript(this, base.GetType(), "script_ref_name", "alert('Please select date,month or period.')", true);
                 }
-                str5 = "";
                 if (this.DdlMaterial.SelectedItem.Value != "-1")
                 {
-                    str5 = "WHERE ProductGroupID = " + Convert.ToInt32(this.DdlMaterial.SelectedItem.Value);
+                    groupFilter = "WHERE ProductGroupID = " + Convert.ToInt32(this.DdlMaterial.SelectedItem.Value);
                 }
-                DataTable rsCat = this.objDB.List("SELECT * FROM productgroup " + str5, this.objConn);
-                DataTable rs = this.getDataReport(condition, str3, str4);
-                str = this.createRedeemReport(rs, rsCat);
+                DataTable rsCat = this.objDB.List("SELECT * FROM productgroup " + groupFilter, this.objConn);
+                DataTable rs = this.getDataReport(condition, startDate, endDate);
+                html = this.createRedeemReport(rs, rsCat);
             }
             catch (Exception exception)
             {
                 this.lbTable.Text = exception.Message;
             }
-            return str;
+            return html;
         }
 
         private string foundProductIDByCategoryID(string id)
         {
-            string str = "";
-            string str2 = "";
-            string str3 = "";
-            int num = 0;
-            DataTable table = this.objDB.List("SELECT * FROM productdept WHERE ProductGroupID = " + Convert.ToInt32(id), this.objConn);
-            num = 0;
-            for (int i = 0; i < table.Rows.Count; i++)
+            string productDeptIDs = "";
+            string productIDs = "";
+            int count = 0;
+            DataTable productDepts = this.objDB.List("SELECT * FROM productdept WHERE ProductGroupID = " + Convert.ToInt32(id), this.objConn);
+            for (int i = 0; i < productDepts.Rows.Count; i++)
             {
-                num++;
-                if (num != 1)
+                count++;
+                if (count != 1)
                 {
-                    str = str + ",";
-                    str2 = str2 + ",";
+                    productDeptIDs = productDeptIDs + ",";
                 }
-                str = str + "'" + table.Rows[i]["ProductDeptCode"] + "'";
-                str2 = str2 + table.Rows[i]["ProductDeptID"];
+                productDeptIDs = productDeptIDs + productDepts.Rows[i]["ProductDeptID"];
             }
-            if (str2 != "")
+            if (productDeptIDs != "")
             {
-                DataTable table2 = this.objDB.List("SELECT * FROM products WHERE ProductDeptID IN(" + str2 + ")", this.objConn);
-                num = 0;
-                for (int j = 0; j < table2.Rows.Count; j++)
+                DataTable products = this.objDB.List("SELECT * FROM products WHERE ProductDeptID IN(" + productDeptIDs + ")", this.objConn);
+                count = 0;
+                for (int j = 0; j < products.Rows.Count; j++)
                 {
-                    num++;
-                    if (num != 1)
+                    count++;
+                    if (count != 1)
                     {
-                        str3 = str3 + ",";
+                        productIDs = productIDs + ",";
                     }
-                    str3 = str3 + table2.Rows[j]["ProductID"];
+                    productIDs = productIDs + products.Rows[j]["ProductID"];
                 }
             }
-            return str3;
+            return productIDs;
         }
 
         private void IntDdlMaterialGroup()
