@@ -91,7 +91,7 @@ namespace POSMySQL
                 decimal totalCost = 0M;
                 int groupCount = 0;
                 DataRow[] groupRows = null;
-                string sql = "SELECT CASE WHEN EXISTS((SELECT * FROM information_schema.tables WHERE table_schema = '" + WebConfigurationManager.AppSettings["DBServer"].ToString() + "' AND table_name = 'CostTableProductTmp')) THEN 1 ELSE 0 END AS chkTableCost";
+                string sql = "SELECT CASE WHEN EXISTS((SELECT * FROM information_schema.tables WHERE table_schema = '" + WebConfigurationManager.AppSettings["DBServer"] + "' AND table_name = '" + this.CostTableProduct + "')) THEN 1 ELSE 0 END AS chkTableCost";
                 DataTable costTableCheck = this.objDB.List(sql, this.objConn);
                 html = html + "<table class='text' cellspacing='0' align='Left' border='1' style='border-collapse:collapse;'>";
                 html = html + "<tbody>";
@@ -267,7 +267,7 @@ namespace POSMySQL
 
         private DataTable getDataReport(string periodType, string StartDate, string EndDate)
         {
-            string sql = "SELECT CASE WHEN EXISTS((SELECT * FROM information_schema.tables WHERE table_schema = '" + WebConfigurationManager.AppSettings["DBServer"].ToString() + "' AND table_name = 'CostTableProductTmp')) THEN 1 ELSE 0 END AS chkTableCost";
+            string sql = "SELECT CASE WHEN EXISTS((SELECT * FROM information_schema.tables WHERE table_schema = '" + WebConfigurationManager.AppSettings["DBServer"] + "' AND table_name = '" + this.CostTableProduct + "')) THEN 1 ELSE 0 END AS chkTableCost";
             DataTable costTableCheck = this.objDB.List(sql, this.objConn);
             sql = "SELECT t.TransactionID,t.ComputerID,t.RedeemDate,t.ShopID,s.ProductLevelName,t.MemberID,m.MemberCode,CONCAT(CONCAT(m.MemberFirstName,' '),m.MemberLastName) MemberName";
             sql = sql + "\r\n ,d.TransactionID,d.ComputerID,d.ProductID,p.ProductCode,p.ProductName,SUM(d.Amount) AS Amount,d.PointPerUnit,SUM(d.TotalPoint) AS TotalPoint";
@@ -282,7 +282,7 @@ namespace POSMySQL
             sql = sql + "\r\n JOIN products AS p ON(d.ProductID=p.ProductID)";
             if (!this.rd3.Checked && (costTableCheck.Rows[0]["chkTableCost"].ToString() != "0"))
             {
-                sql = sql + "\r\n JOIN CostTableProductTmp c on d.ProductID = c.ProductID";
+                sql = sql + "\r\n JOIN " + this.CostTableProduct + " c on d.ProductID = c.ProductID";
             }
             sql = sql + "\r\n WHERE 1=1";
             sql = sql + "\r\n AND t.TransactionStatusID = 2";
