@@ -30,8 +30,8 @@ namespace POSMySQL
         private int selYear;
         public string scriptSetDate = "";
         private string CostTableProduct = "CostTableProductTmp";
-        public System.DateTime tempDateS = new DateTime();
-        public System.DateTime tempDateE = new DateTime();
+        public DateTime tempDateS = new DateTime();
+        public DateTime tempDateE = new DateTime();
         protected RadioButton rd1;
         protected RadioButton rd2;
         protected RadioButton rd3;
@@ -56,21 +56,20 @@ namespace POSMySQL
             }
         }
 
-        private int calSetDate(int date)
+        private int calSetDate(int year)
         {
-            return (8 + (date - DateTime.Now.Year));
+            return (8 + (year - DateTime.Now.Year));
         }
 
         public int ConvertNumber(object TestValue)
         {
-            int num = 0;
             try
             {
                 return Convert.ToInt16(TestValue.ToString());
             }
             catch (Exception)
             {
-                return num;
+                return 0;
             }
         }
 
@@ -347,11 +346,11 @@ namespace POSMySQL
                 }
                 else if (langID == 2)
                 {
-                    ScriptManager.RegisterStartupScript(this, base.GetType(), "script_ref_name", "alert('กรุณาเลือกวันที่ ที่ต้องการดู')", true);
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "script_ref_name", "alert('กรุณาเลือกวันที่ ที่ต้องการดู')", true);
                 }
                 else
                 {
-                    ScriptManager.RegisterStartupScript(this, base.GetType(), "script_ref_name", "alert('Please select date,month or period.')", true);
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "script_ref_name", "alert('Please select date,month or period.')", true);
                 }
                 if (this.DdlMaterial.SelectedItem.Value != "-1")
                 {
@@ -479,7 +478,7 @@ namespace POSMySQL
                     this.Session["day4"] = this.ConvertNumber(this.Request.Form["day4"]);
                     this.scriptSetDate = this.scriptSetDate + "byID('day4').selectedIndex = " + this.ConvertNumber(this.Session["day4"]) + "; ";
                 }
-                ScriptManager.RegisterStartupScript(this, base.GetType(), "script_ref_name", this.scriptSetDate, true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "script_ref_name", this.scriptSetDate, true);
             }
             catch (Exception)
             {
@@ -516,7 +515,7 @@ namespace POSMySQL
                 this.setTheme(lang);
                 this.objConn = this.objDB.EstablishConnection();
                 this.IntsetDate();
-                if (!base.IsPostBack)
+                if (!this.IsPostBack)
                 {
                     this.IntDdlMaterialGroup();
                     this.IntDdlProductlevel();
@@ -536,7 +535,7 @@ namespace POSMySQL
                 this.Label3.Text = "เลือกสาขา :";
                 this.Label4.Text = "ถึง";
                 this.bntOK.Text = "เรียกรายงาน";
-                ScriptManager.RegisterStartupScript(this, base.GetType(), "script_ref_name1", "populatedropdown('day1', 'month1', 'year1', '2');populatedropdown('', 'month2', 'year2', '2');populatedropdown('day3', 'month3', 'year3', '2');populatedropdown('day4', 'month4', 'year4', '2');", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "script_ref_name1", "populatedropdown('day1', 'month1', 'year1', '2');populatedropdown('', 'month2', 'year2', '2');populatedropdown('day3', 'month3', 'year3', '2');populatedropdown('day4', 'month4', 'year4', '2');", true);
             }
             else
             {
@@ -544,7 +543,7 @@ namespace POSMySQL
                 this.Label3.Text = "Select Shop :";
                 this.Label4.Text = "To";
                 this.bntOK.Text = "Create Report";
-                ScriptManager.RegisterStartupScript(this, base.GetType(), "script_ref_name1", "populatedropdown('day1', 'month1', 'year1', '1');populatedropdown('', 'month2', 'year2', '1');populatedropdown('day3', 'month3', 'year3', '1');populatedropdown('day4', 'month4', 'year4', '1');", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "script_ref_name1", "populatedropdown('day1', 'month1', 'year1', '1');populatedropdown('', 'month2', 'year2', '1');populatedropdown('day3', 'month3', 'year3', '1');populatedropdown('day4', 'month4', 'year4', '1');", true);
             }
         }
 
